@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlayerUISetup : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        FindObjectOfType<PlayerUI>().Setup();
+    }
+
+}
