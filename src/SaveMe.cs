@@ -17,7 +17,8 @@ public class SaveMe : MonoBehaviour
         }
         else
         {
-            Destroy(gameObject);
+            Destroy(instance.gameObject);
+            instance = this;
         }
     }
 }

@@ -47,9 +47,11 @@ public class SoundControl : MonoBehaviour
 
     private void Load()
     {
-        mainVolumeSlider.value = PlayerPrefs.GetFloat("mainVolume");
-        effectsVolumeSlider.value = PlayerPrefs.GetFloat("effectsVolume");
-        musicVolumeSlider.value = PlayerPrefs.GetFloat("musicVolume");
+        float mainVolume = PlayerPrefs.GetFloat("mainVolume"), effectsVolume = PlayerPrefs.GetFloat("effectsVolume");
+        float musicVolume = PlayerPrefs.GetFloat("musicVolume");
+        mainVolumeSlider.value = mainVolume;
+        effectsVolumeSlider.value = effectsVolume;
+        musicVolumeSlider.value = musicVolume;
     }
 
     private void Save()
