@@ -19,6 +19,11 @@ namespace UnityEngine
         public static void DrawRay(Vector3 start, Vector3 dir) { }
     }
 
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
     public class Camera : Behaviour
     {
         public static Camera main => Host.objects.Where(g => g.CompareTag("MainCamera") && g.activeInHierarchy)

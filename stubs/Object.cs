@@ -116,6 +116,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            if (destroyed) throw new MissingReferenceException($"The object of type 'GameObject' has been destroyed but you are still trying to access it.");
             bool was = activeInHierarchy;
             m_Active = value;
             if (was != activeInHierarchy) Host.Activate(this, value);

@@ -113,7 +113,7 @@ public class JobTests : World
         Assert.Equal(CursorLockMode.None, Cursor.lockState);
         Play("click=NewGame", "Return", "");
         Assert.Equal("Level1", Scene);
-        Assert.True(Find("Player").activeSelf && Find("Cow").activeSelf);
+        Assert.True(Find("Player").activeSelf && Find("Cow").activeSelf && Find("Timer").activeSelf);
 
         Reach("Level2");
         Play("1205");
@@ -140,6 +140,12 @@ public class JobTests : World
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
         Play("Escape", "", "click=Restart", "Return", "", "Escape", "", "");
         Assert.Equal(new[] { 0.5f, 0.25f, 0.75f }, new[] { "MainVolume", "EffectsVolume", "MusicVolume" }.Select(s => Get<Slider>(s).value));
+        Get<Button>("Quit").onClick.Invoke();
+        Assert.True(Host.QuitRequested);
+
+        Reach("Village");
+        Play("Escape", "", "");
+        Assert.True(Find("ControlPanel").activeSelf);
         Play("click=Menu");
         Assert.Equal("MainMenu", Scene);
     }
@@ -265,14 +271,11 @@ public class JobTests : World
         Host.Load("Level2");
         Play("");
         Assert.Equal("Oh no! \n the animals made it closer to the village.. \n save the village! \n (press enter)", Text("MainText"));
-        Play("Return", "");
-        float z = Find("Cow").transform.position.z;
-        Play("20");
-        Assert.True(Find("Cow").transform.position.z < z);
-        Play("25 Mouse0");
-        int burnt = new[] { "Cow", "Pig", "Sheep" }.Count(animal => !Find(animal).activeSelf);
-        Assert.True(burnt > 0);
-        Assert.Equal(burnt.ToString(), Text("Counter"));
+        Play("Return", "", "200");
+        Assert.True(Find("Cow").transform.position.z < 20);
+        for (int frame = 0; frame < 40 && Text("Counter") == "0"; frame++) Play("Mouse0");
+        Assert.Equal("1", Text("Counter"));
+        Assert.False(Find("Cow").activeSelf);
         Assert.True(Printed("effect Smoke(Clone) play"));
         Play("100 Mouse0");
         Assert.Equal("Credits", Scene);
@@ -295,6 +298,7 @@ public class JobTests : World
         Host.Load("Credits");
         Play("");
         Assert.True(player == null);
+        Assert.Null(GameObject.FindGameObjectWithTag("inventory"));
         Play("Escape", "");
         Assert.Equal(CursorLockMode.None, Cursor.lockState);
         Play("Escape", "");
