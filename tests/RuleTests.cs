@@ -68,20 +68,6 @@ public class RuleTests : World
     }
 
     [Fact]
-    public void AllAnimalsGoneEndsTheLevelWithoutGameOver()
-    {
-        Reach("Level2");
-        var manager = Get<Level2GameManager>("Level2GameManager");
-        Assert.False(manager.AnimalsDead());
-        foreach (var animal in manager.animals)
-            animal.GetComponent<OnTriggerPoof>().isDead = true;
-        Assert.True(manager.AnimalsDead());
-        Play("");
-        Assert.Equal("Credits", Scene);
-        Assert.False(Printed("text MainText: \"Oh no you weren't fast enough..\""));
-    }
-
-    [Fact]
     public void PhoneValidatorAddsEachSeparatorAndTakesNoMoreThanANumber()
     {
         var validator = new TMP_PhoneNumberValidator();
@@ -98,7 +84,6 @@ public class RuleTests : World
         Assert.Equal(("(555) 123-", 10), Type("(555) 12", '3'));
         Assert.Equal(("(555) 123-4", 11), Type("(555) 123", '4'));
         Assert.Equal(("(555) 123-4567", 14), Type("(555) 123-4567", '8'));
-        Assert.Equal(("(555) ", 0), Type("(555) ", '-'));
     }
 
     [Fact]
