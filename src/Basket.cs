@@ -19,17 +19,19 @@ public class Basket : MonoBehaviour
 
     public void AddToBasket(AnimalPickupController pickup)
     {
+        int slot = animalSlots.Count;
         if (animalSlots.Count >= slotLocations.Length)
         {
            
+            slot = System.Array.IndexOf(slotLocations, animalSlots[0].transform.parent);
             DropItemFromBasket(animalSlots[0]);
 
         }
 
         animalSlots.Add(pickup);
-        pickup.transform.SetParent(slotLocations[animalSlots.Count - 1]);
-        pickup.transform.position = slotLocations[animalSlots.Count - 1].transform.position;
-        pickup.transform.rotation = slotLocations[animalSlots.Count -1].transform.rotation;
+        pickup.transform.SetParent(slotLocations[slot]);
+        pickup.transform.position = slotLocations[slot].transform.position;
+        pickup.transform.rotation = slotLocations[slot].transform.rotation;
         pickup.transform.localScale *= 0.33f;
         pickup.animalCollider.enabled = false;
 

@@ -49,7 +49,7 @@ public class FlameThrowPickup : PickUpController
         if (isHolding)
         {
             flamethrower.enabled = true;
-            rb.isKinematic = false;
+            rb.isKinematic = true;
         }
     }
 

@@ -109,6 +109,7 @@ public class GameManager : MonoBehaviour
             {
                 Debug.Log("true");
                 m_GameState = GameState.Paused;
+                logic.enabled = false;
                 controlPanel.gameObject.SetActive(true);
 
                 Cursor.visible = true;
@@ -120,6 +121,8 @@ public class GameManager : MonoBehaviour
             {
                 Debug.Log("false");
                 m_GameState = GameState.Playing;
+                playerMotor.enabled = true;
+                logic.enabled = true;
                 controlPanel.gameObject.SetActive(false);
                 Cursor.visible = false;
                 Cursor.lockState = CursorLockMode.Locked;

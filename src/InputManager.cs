@@ -26,8 +26,8 @@ public class InputManager : MonoBehaviour
 
     private void Update()
     {
-        motor.ProcessMove(onFoot.Movement.ReadValue<Vector2>());
-        look.ProcessLook(onFoot.Look.ReadValue<Vector2>());
+        if (motor.enabled) motor.ProcessMove(onFoot.Movement.ReadValue<Vector2>());
+        if (look.enabled) look.ProcessLook(onFoot.Look.ReadValue<Vector2>());
 
     }
 

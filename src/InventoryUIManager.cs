@@ -62,10 +62,11 @@ public class InventoryUIManager : MonoBehaviour
     public void AddToUI(Sprite icon, GameObject item)
     {
         if (itemsStored >= inventoryImages.Count) return;
-        inventoryImages[itemsStored].icon.sprite = icon;
-        inventoryImages[itemsStored].icon.color = Color.white;
-        inventoryImages[itemsStored].item = item;
-        inventoryImages[itemsStored].item.SetActive(true);
+        int free = inventoryImages.FindIndex(slot => slot.icon.sprite == defaultSprite);
+        inventoryImages[free].icon.sprite = icon;
+        inventoryImages[free].icon.color = Color.white;
+        inventoryImages[free].item = item;
+        inventoryImages[free].item.SetActive(true);
         itemsStored++;
 
     }
@@ -80,7 +81,7 @@ public class InventoryUIManager : MonoBehaviour
                 inventoryImages[i].item.SetActive(true);
                 inventoryImages[i].icon.color = defaultColor;
                 inventoryImages[i].icon.sprite = defaultSprite;
-                inventoryImages[i].item = defaultGameObjects[selectedIndex];
+                inventoryImages[i].item = defaultGameObjects[i];
                 itemsStored--;
             }
         }

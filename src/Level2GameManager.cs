@@ -83,6 +83,7 @@ public class Level2GameManager : MonoBehaviour
         playerStuff = GameObject.FindGameObjectWithTag("Stuff").transform;
         inventoryCanvas = GameObject.FindGameObjectWithTag("inventory").GetComponent<Canvas>();
         playerMotor = player.GetComponent<PlayerMotor>();
+        playerMotor.enabled = true;
         speedTimerText.text = "";
 
         for (int i = 0; i < animals.Length; i++)
@@ -116,6 +117,7 @@ public class Level2GameManager : MonoBehaviour
                 Cursor.visible = true;
                 Cursor.lockState = CursorLockMode.None;
                 m_GameState = GameState.Paused;
+                logic.enabled = false;
                 controlPanel.gameObject.SetActive(true);
             }
 
@@ -124,6 +126,8 @@ public class Level2GameManager : MonoBehaviour
                 Cursor.visible = false;
                 Cursor.lockState = CursorLockMode.Locked;
                 m_GameState = GameState.Playing;
+                playerMotor.enabled = true;
+                logic.enabled = true;
                 controlPanel.gameObject.SetActive(false);
             }
            

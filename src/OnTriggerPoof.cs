@@ -4,7 +4,7 @@ using UnityEngine.VFX;
 public class OnTriggerPoof : MonoBehaviour
 {
     public GameObject smokePrefab;
-    VisualEffectAsset smokeParticles;
+    VisualEffect smokeParticles;
     public GameObject animal;
     public AudioSource source;
     public AudioClip clip;
@@ -15,7 +15,7 @@ public class OnTriggerPoof : MonoBehaviour
     void Awake()
     {
         source = GameObject.FindGameObjectWithTag("AnimalContainer").GetComponent<AudioSource>();
-        smokeParticles = Instantiate(smokePrefab).GetComponent<VisualEffectAsset>();
+        smokeParticles = Instantiate(smokePrefab).GetComponent<VisualEffect>();
         smokePrefab.gameObject.SetActive(false);
     }
 

@@ -54,6 +54,8 @@ public class PlayerMotor : MonoBehaviour
         }
 
 
+        if (isGrounded && playerVelocity.y < 0)
+            playerVelocity.y = -2f;
 
 
         if (isRunning)
@@ -81,6 +83,7 @@ public class PlayerMotor : MonoBehaviour
         Vector3 moveDirection = Vector3.zero;
         moveDirection.x = input.x;
         moveDirection.z = input.y;
+        isIdle = moveDirection == Vector3.zero;
 
         if (moveDirection != Vector3.zero)
         {

@@ -37,6 +37,7 @@ public class UIManagerMainMenu : MonoBehaviour
         quitShadow.gameObject.SetActive(false);
         startShadow.gameObject.SetActive(false);
         backButton.gameObject.SetActive(true);
+        backShadow.gameObject.SetActive(true);
         mainText.SetActive(false);
 
     }
@@ -51,6 +52,7 @@ public class UIManagerMainMenu : MonoBehaviour
         startShadow.gameObject.SetActive(true);
         controlsPanel.SetActive(false);
         backButton.gameObject.SetActive(false);
+        backShadow.gameObject.SetActive(false);
         mainText.SetActive(true);
     }
 }

@@ -72,6 +72,8 @@ public class VillageManager : MonoBehaviour
         cameraPosition = GameObject.FindGameObjectWithTag("CameraRig").transform;
         inventoryCanvas = GameObject.FindGameObjectWithTag("inventory").GetComponent<Canvas>();
         playerMotor = player.GetComponent<PlayerMotor>();
+        playerMotor.enabled = true;
+        player.GetComponent<PlayerLook>().enabled = true;
         cam = Camera.main;
         playerMotor.speed = speed;
 
@@ -100,6 +102,7 @@ public class VillageManager : MonoBehaviour
                 // Switch to the pause menu
                 Debug.Log("true");
                 m_GameState = GameState.Paused;
+                logic.enabled = false;
                 controlPanel.gameObject.SetActive(true);
 
                 Cursor.visible = true;
@@ -110,6 +113,9 @@ public class VillageManager : MonoBehaviour
             {
                 Debug.Log("false");
                 m_GameState = GameState.Playing;
+                playerMotor.enabled = true;
+                player.GetComponent<PlayerLook>().enabled = true;
+                logic.enabled = true;
                 controlPanel.gameObject.SetActive(false);
                 Cursor.visible = false;
                 Cursor.lockState = CursorLockMode.Locked;

@@ -136,7 +136,10 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        // As in Unity, only a component type or an interface can be asked for.
+        public T GetComponent<T>() => typeof(Component).IsAssignableFrom(typeof(T)) || typeof(T).IsInterface
+            ? components.OfType<T>().FirstOrDefault()
+            : throw new ArgumentException($"GetComponent asks for {typeof(T).Name}, which is neither a component nor an interface");
         public bool CompareTag(string tag) => this.tag == tag;
 
         public static GameObject FindGameObjectWithTag(string tag) =>

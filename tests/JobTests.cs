@@ -30,6 +30,7 @@ public class JobTests : World
     {
         Start("Level1");
         Play("");
+        Assert.DoesNotContain(printed, line => line.Contains("Exception"));
         Assert.Equal("Get Ready\n Put all the animals in the pit!\n (Press Enter)", Text("MainText"));
         Assert.False(Find("Player").activeSelf || Find("Cow").activeSelf || Find("Timer").activeSelf);
         Play("Return", "");
@@ -135,19 +136,33 @@ public class JobTests : World
         Assert.Equal(0.25f, Get<AudioSource>("AnimalContainer").volume);
         Assert.Equal(0.75f, Get<AudioSource>("Player").volume);
         Assert.Equal(0.75f, PlayerPrefs.GetFloat("musicVolume"));
+        float timer = Get<LogicScript>("Logic").timer;
+        Play("20 W");
+        Assert.Equal(timer, Get<LogicScript>("Logic").timer);
+        Assert.Equal(0, Find("Player").transform.position.z);
         Play("Escape", "");
         Assert.False(Find("ControlPanel").activeSelf);
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
+        Play("4 W");
+        Assert.True(Find("Player").transform.position.z > 0.5f);
         Play("Escape", "", "click=Restart", "Return", "", "Escape", "", "");
         Assert.Equal(new[] { 0.5f, 0.25f, 0.75f }, new[] { "MainVolume", "EffectsVolume", "MusicVolume" }.Select(s => Get<Slider>(s).value));
         Get<Button>("Quit").onClick.Invoke();
         Assert.True(Host.QuitRequested);
 
         Reach("Village");
-        Play("Escape", "", "");
+        Play("Escape", "", "1300");
         Assert.True(Find("ControlPanel").activeSelf);
-        Play("click=Menu");
+        Assert.Equal("Village", Scene);
+        Play("click=Restart", "Return", "", "4 W");
+        Assert.True(Find("Player").transform.position.z > 0.5f);
+        Play("Escape", "", "", "click=Menu");
         Assert.Equal("MainMenu", Scene);
+
+        Reach("Level2");
+        Play("Escape", "", "1300", "Escape", "", "4 W");
+        Assert.Equal("", Text("MainText"));
+        Assert.True(Find("Player").transform.position.z > 0.5f);
     }
 
     [Fact]
@@ -225,6 +240,7 @@ public class JobTests : World
         Play("F");
         var basket = Get<Basket>("Basket");
         Assert.Equal(new[] { "Pig", "Sheep" }, basket.animalSlots.Select(a => a.name));
+        Assert.NotSame(Find("Pig").transform.parent, Find("Sheep").transform.parent);
         Assert.Null(Find("Cow").transform.parent);
         Play("Q");
         Assert.Empty(basket.animalSlots);

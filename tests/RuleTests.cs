@@ -1,3 +1,4 @@
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,6 +19,9 @@ public class RuleTests : World
         Assert.Equal(0, inventory.itemHolding);
         Assert.Equal("AnimalContainer", Find("Pig").transform.parent.name);
         Assert.Null(Find("Cow").transform.parent);
+        Find("Sheep").transform.position = new Vector3(-1, 1, 2);
+        Play("", "F");
+        Assert.Equal(new[] { "SheepIcon", "emptySlot" }, new[] { "Slot1", "Slot2" }.Select(s => Get<Image>(s).sprite.name));
         Play("Q");
         Assert.Empty(inventory.slots);
         Assert.Equal(-1, inventory.itemHolding);
