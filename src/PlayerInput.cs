@@ -10,16 +10,6 @@ public class PlayerInput
 
     public OnFootActions OnFoot => m_OnFoot;
 
-    public void Enable()
-    {
-        m_OnFoot.Enable();
-    }
-
-    public void Disable()
-    {
-        m_OnFoot.Disable();
-    }
-
     public class OnFootActions
     {
         public InputAction Movement { get; } = new InputAction("Movement");
