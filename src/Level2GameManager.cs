@@ -243,14 +243,14 @@ public class Level2GameManager : MonoBehaviour
 
     public bool AnimalsDead()
     {
-        int isDead = 0;
+        int animalsAlive = 0;
         for (int i = 0; i < animals.Length; i++)
         {
             if (animals[i].GetComponent<OnTriggerPoof>().isDead == false)
-                isDead++;
+                animalsAlive++;
         }
 
-        return isDead <= 0;
+        return animalsAlive <= 0;
     }
 
     public void UsedSpeedBoost(float _speedBoost, float _speedTimer)
