@@ -147,14 +147,7 @@ public class VillageManager : MonoBehaviour
                 break;
             case GameState.Playing:
 
-                bool endTime = false;
-
                 if (timerHasRunOut)
-                {
-                    endTime = true;
-                }
-
-                if (endTime)
                 {
                     m_GameState = GameState.GameOver;
                 }
@@ -165,9 +158,9 @@ public class VillageManager : MonoBehaviour
                     speedTimer -= Time.deltaTime;
                     playerMotor.speed = speed;
 
-                    int timesReadValue = Mathf.RoundToInt(speedTimer);
+                    int seconds = Mathf.RoundToInt(speedTimer);
                     
-                    speedBoostText.text = "Speed Boost " + string.Format("{0:D2}:{1:D2}", timesReadValue / 60, timesReadValue % 60);
+                    speedBoostText.text = "Speed Boost " + string.Format("{0:D2}:{1:D2}", seconds / 60, seconds % 60);
 
 
 
