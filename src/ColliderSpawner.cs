@@ -28,9 +28,8 @@ public class ColliderSpawner : MonoBehaviour
 
     void Fire()
     {
-        GameObject pellet;
-        pellet = Instantiate(colliderSphere, spawner.position, spawner.rotation).gameObject;
+        Rigidbody pellet = Instantiate(colliderSphere, spawner.position, spawner.rotation);
         // Velocity is set directly, so every pellet leaves at launchForce units per second.
-        pellet.GetComponent<Rigidbody>().velocity = launchForce * spawner.forward;
+        pellet.velocity = launchForce * spawner.forward;
     }
 }
