@@ -47,7 +47,9 @@ public class SoundControl : MonoBehaviour
 
     private void Load()
     {
-        float mainVolume = PlayerPrefs.GetFloat("mainVolume"), effectsVolume = PlayerPrefs.GetFloat("effectsVolume");
+        // All three are read first: moving a slider saves every slider's value.
+        float mainVolume = PlayerPrefs.GetFloat("mainVolume");
+        float effectsVolume = PlayerPrefs.GetFloat("effectsVolume");
         float musicVolume = PlayerPrefs.GetFloat("musicVolume");
         mainVolumeSlider.value = mainVolume;
         effectsVolumeSlider.value = effectsVolume;

@@ -51,7 +51,7 @@ namespace TMPro
                             text += ch.ToString() + ") ";
                         pos = 6;
                         break;
-                    // Cases 1, 4, 5 and 9 add separators missing at those lengths, for example
+                    // Cases 4, 5 and 9 add separators missing at those lengths, for example
                     // (555 plus 1 becomes (555) 1 with the caret at 7.
                     case 4:
                         if (index == length)
