@@ -185,8 +185,6 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.VFX
 {
-    public class VisualEffectAsset : Object { }
-
     public class VisualEffect : Behaviour
     {
         public void Play() => Host.Print($"effect {name} play");
