@@ -7,7 +7,7 @@ public class PlayerLook : MonoBehaviour
     public float xSensitivity = 30f;
     private float ySensitivity = 30f;
     public float xLookLimit = 80f;
-    private float yRotation = 0f;
+    private float xRotation = 0f;
 
     public void ProcessLook(Vector2 input)
     {
@@ -15,9 +15,9 @@ public class PlayerLook : MonoBehaviour
         float mouseY = input.y;
 
         // Calculate camera rotation for looking up and down
-        yRotation -= mouseY * Time.deltaTime * ySensitivity;
-        yRotation = Mathf.Clamp(yRotation, -xLookLimit, xLookLimit);
-        cam.transform.localRotation = Quaternion.Euler(yRotation, 0f, 0f);
+        xRotation -= mouseY * Time.deltaTime * ySensitivity;
+        xRotation = Mathf.Clamp(xRotation, -xLookLimit, xLookLimit);
+        cam.transform.localRotation = Quaternion.Euler(xRotation, 0f, 0f);
 
         // Rotate the player body for side-to-side movement
         cam.transform.Rotate(Vector3.right * (mouseY * Time.deltaTime)* ySensitivity);
