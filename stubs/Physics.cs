@@ -14,7 +14,7 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
 
-        internal virtual Vector3 Center => transform.position;
+        internal Vector3 Center => transform.position;
         internal virtual Vector3 Extents => Vector3.zero;
         internal Vector3 Min => Center - Extents;
         internal Vector3 Max => Center + Extents;
@@ -23,19 +23,13 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        public Vector3 center;
         public float radius = 0.5f;
-
-        internal override Vector3 Center => transform.position + center;
         internal override Vector3 Extents => Vector3.one * radius;
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
-
-        internal override Vector3 Center => transform.position + center;
         internal override Vector3 Extents => size / 2;
     }
 
